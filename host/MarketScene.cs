@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public static class MarketScene
+{
+    public static void Register()
+    {
+    }
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public static class StageScenes
+{
+    public static void Register()
+    {
+    }
+}
