@@ -55,15 +55,15 @@ public static class GameHost
                 Button button = Find<Button>(rest);
                 if (button == null) return "no button " + rest;
                 if (!button.interactable) return rest + " cannot be clicked";
-                button.onClick.Invoke();
+                Logged(button.onClick.Invoke);
                 Wait(1);
                 return "";
             case "press":
             case "release":
                 IPointerDownHandler handler = Find<IPointerDownHandler>(rest);
                 if (handler == null) return "no touch button " + rest;
-                if (words[0] == "press") handler.OnPointerDown(new PointerEventData());
-                else ((IPointerUpHandler)handler).OnPointerUp(new PointerEventData());
+                if (words[0] == "press") Logged(() => handler.OnPointerDown(new PointerEventData()));
+                else Logged(() => ((IPointerUpHandler)handler).OnPointerUp(new PointerEventData()));
                 Wait(1);
                 return "";
             case "keys":
@@ -90,6 +90,13 @@ public static class GameHost
                 return "";
         }
         return "unknown command " + words[0];
+    }
+
+    /// <summary>Runs what an input calls; what it throws is logged, as the event system does.</summary>
+    static void Logged(Action action)
+    {
+        try { action(); }
+        catch (Exception e) { StandIn.exceptions.Add(e); Console.Error.WriteLine(e); }
     }
 
     public static void Wait(int frames)

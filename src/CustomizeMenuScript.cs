@@ -301,22 +301,22 @@ public class CustomizeMenuScript : MonoBehaviour {
         else if ((BtnId - 1) == 1) {
             selectedUpgradeLevel = selectedAccelerationUpgradeLevel;
             selectedUpgradeUnlockedLevel = GameStorageManager.gameSave.carsList[GeneralScript.gameManagementInstance.selectedCarID - 1].accelerationUpgradeUnlockedLevel;
-            selectedUpgradeCoinValue = CarCustomizeNumbersScr.speedCoinValue[selectedUpgradeLevel + 1];
+            selectedUpgradeCoinValue = CarCustomizeNumbersScr.accelerationCoinValue[selectedUpgradeLevel + 1];
         }
         else if ((BtnId - 1) == 2) {
             selectedUpgradeLevel = selectedBrakeUpgradeLevel;
             selectedUpgradeUnlockedLevel = GameStorageManager.gameSave.carsList[GeneralScript.gameManagementInstance.selectedCarID - 1].brakeUpgradeUnlockedLevel;
-            selectedUpgradeCoinValue = CarCustomizeNumbersScr.speedCoinValue[selectedUpgradeLevel + 1];
+            selectedUpgradeCoinValue = CarCustomizeNumbersScr.brakeCoinValue[selectedUpgradeLevel + 1];
         }
         else if ((BtnId - 1) == 3) {
             selectedUpgradeLevel = selectedNitroUpgradeLevel;
             selectedUpgradeUnlockedLevel = GameStorageManager.gameSave.carsList[GeneralScript.gameManagementInstance.selectedCarID - 1].nitroUpgradeUnlockedLevel;
-            selectedUpgradeCoinValue = CarCustomizeNumbersScr.speedCoinValue[selectedUpgradeLevel + 1];
+            selectedUpgradeCoinValue = CarCustomizeNumbersScr.nitroCoinValue[selectedUpgradeLevel + 1];
         }
         else if ((BtnId - 1) == 4) {
             selectedUpgradeLevel = selectedFuelUpgradeLevel;
             selectedUpgradeUnlockedLevel = GameStorageManager.gameSave.carsList[GeneralScript.gameManagementInstance.selectedCarID - 1].fuelUpgradeUnlockedLevel;
-            selectedUpgradeCoinValue = CarCustomizeNumbersScr.speedCoinValue[selectedUpgradeLevel + 1];
+            selectedUpgradeCoinValue = CarCustomizeNumbersScr.fuelCoinValue[selectedUpgradeLevel + 1];
         }
 
         isLock = false;

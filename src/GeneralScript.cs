@@ -79,10 +79,12 @@ public class GeneralScript : MonoBehaviour {
     }
 
     /// <summary>
-    /// Hides the panel only; no read is retried here.
+    /// Hides the error page and runs the main-menu loading (the reads) again.
     /// </summary>
     public void TryAgainLoading() {
         PanelLoadigFileError.SetActive(false);
+        DeactivateErrorPage();
+        loadScriptInstance.StartCoroutine("ReadyMainMenuLoading");
     }
 
     public void DeactivateErrorPage() {

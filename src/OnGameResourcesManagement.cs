@@ -181,6 +181,7 @@ public class OnGameResourcesManagement : MonoBehaviour {
 
 	public void LogOnGameResourcesNumberOnUnityConsole ()
 	{
+		Debug.Log ("On game coins: " + coinNumber + "  nitro: " + nitroNumber);
 	}
 
 	public float GetNitroRemain ()

@@ -41,5 +41,6 @@ public class ResourcesManagement : MonoBehaviour {
     }
 
     public void LogResourcesNumberOnUnityConsole() {
+        Debug.Log("Coins: " + coinNumber + "  nitro: " + nitroNumber);
     }
 }

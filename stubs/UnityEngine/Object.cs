@@ -28,7 +28,7 @@ namespace UnityEngine
         public static void DontDestroyOnLoad(Object o)
         {
             GameObject go = o as GameObject ?? (o as Component)?.gameObject;
-            go.transform.root.gameObject.SetKept();
+            go.transform.root.gameObject.isKept = true;
         }
 
         public static T Instantiate<T>(T original) where T : Object { return (T)StandIn.Copy(original, null, false, Vector3.zero); }
@@ -52,7 +52,6 @@ namespace UnityEngine
         internal readonly List<Component> components = new List<Component>();
         internal bool activeSelfValue = true;
         internal bool isAsset, isKept;
-        internal int sceneGeneration;
         public string tag = "Untagged";
         public int layer;
 
@@ -79,6 +78,7 @@ namespace UnityEngine
         {
             Component c = (Component)Activator.CreateInstance(type, true);
             c.gameObject = this;
+            if (c is RectTransform && transform.parent == null && transform.childCount == 0) { components[0] = c; return c; } // as in Unity, it takes the Transform's place
             components.Add(c);
             return c;
         }
@@ -92,12 +92,6 @@ namespace UnityEngine
         public static GameObject FindGameObjectWithTag(string tag)
         {
             return StandIn.Live().FirstOrDefault(g => g.tag == tag && g.activeInHierarchy);
-        }
-
-        internal void SetKept()
-        {
-            isKept = true;
-            foreach (Transform child in transform.children) child.gameObject.SetKept();
         }
     }
 
