@@ -63,6 +63,7 @@ public class LevelCreator : MonoBehaviour
         // Fires once the player's x reaches the StartPosition child of the newest part.
         if (playerPosition.x >= nPStartPosition.x)
         {
+            if (CurrentGDL < GDLNumber_GameDifficultyLevelsNumber && ScoreManagement.instance.GetNewScoreInt() >= GDLEndScoreStatic[CurrentGDL - 1]) increaseCurrentGDL();
             GenerateNewPart();
         }
     }

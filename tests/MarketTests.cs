@@ -4,14 +4,15 @@ using Xunit;
 
 public class MarketTests
 {
-    /// <summary>The market from the stages page and back; the Telegram coins given once, with the
-    /// coins and the options flag saved.</summary>
+    /// <summary>From the stages page to the market and back; the Telegram coins given once, with
+    /// the coins and the options flag saved.</summary>
     [Fact]
     public void TelegramCoinsGivenOnceAndSaved()
     {
-        GameHost.Start(Play.NewFolder());
-        GameHost.Wait(15);
-        Play.Do("load Market Scene");
+        Play.StartToMenu();
+        Play.Do("click Play");
+        Play.Do("click Coins");
+        Assert.Equal(StringsSource.sceneNameMarketScene, StandIn.ActiveSceneName);
         int coins = GeneralScript.resourcesManagementInstance.GetCoinNumber();
 
         Play.Do("click Telegram Free Coins");
@@ -25,5 +26,9 @@ public class MarketTests
         Play.Do("click Telegram Free Coins");
         Assert.Equal(coins + 500, GeneralScript.resourcesManagementInstance.GetCoinNumber());
         Assert.Equal(coins + 500, Play.ReadSave().resourcesSave.coinNumber);
+
+        Play.Do("click Back");
+        Assert.Equal(StringsSource.sceneNameStagesScene, StandIn.ActiveSceneName);
+        Assert.Empty(StandIn.exceptions);
     }
 }
