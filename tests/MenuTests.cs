@@ -23,12 +23,10 @@ public class MenuTests
 
     static int Coins() { return GeneralScript.resourcesManagementInstance.GetCoinNumber(); }
 
-    /// <summary>The stage opened; until the stage scenes are registered, its load was asked for.</summary>
     static void StageOpened(int stage)
     {
         GameHost.Wait(2);
-        string name = StringsSource.prefixGameStages + stage;
-        Assert.True(StandIn.ActiveSceneName == name || StandIn.exceptions.Exists(e => e.Message == "Scene '" + name + "' is not registered"));
+        Assert.Equal(StringsSource.prefixGameStages + stage, StandIn.ActiveSceneName);
     }
 
     [Fact]
