@@ -15,7 +15,7 @@ namespace UnityEngine
         public static float realtimeSinceStartup;
     }
 
-    public enum KeyCode { None = 0, Space = 32, R = 114, X = 120, Z = 122, UpArrow = 273, DownArrow = 274, RightArrow = 275, LeftArrow = 276 }
+    public enum KeyCode { None = 0, R = 114, X = 120, Z = 122, UpArrow = 273, DownArrow = 274, RightArrow = 275, LeftArrow = 276 }
 
     public static class Input
     {
