@@ -24,15 +24,12 @@ namespace UnityEngine
         public float pitch = 1;
         public float volume = 1;
         public bool isPlaying { get; private set; }
-        /// <summary>The last clip played once, kept for the host.</summary>
-        public AudioClip lastOneShot { get; private set; }
 
         public void Play() { isPlaying = clip != null; }
         public void PlayScheduled(double time) { Play(); }
         public void Stop() { isPlaying = false; }
         public void Pause() { isPlaying = false; }
-        public void PlayOneShot(AudioClip clip) { lastOneShot = clip; }
-        public void PlayOneShot(AudioClip clip, float volumeScale) { lastOneShot = clip; }
+        public void PlayOneShot(AudioClip clip) { }
     }
 
     public static class AudioSettings

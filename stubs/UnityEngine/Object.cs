@@ -150,7 +150,6 @@ namespace UnityEngine
 
         public Transform Find(string childName) { return children.FirstOrDefault(c => c.name == childName); }
         public Transform FindChild(string childName) { return Find(childName); }
-        public Transform GetChild(int index) { return children[index]; }
         public void SetAsFirstSibling()
         {
             if (parentValue == null) return;
@@ -181,7 +180,6 @@ namespace UnityEngine
             MethodInfo m = StandIn.FindMethod(GetType(), methodName);
             return StartCoroutine((IEnumerator)m.Invoke(this, null));
         }
-        public void StopAllCoroutines() { StandIn.coroutines.RemoveAll(c => c.owner == this); }
     }
 
     public class YieldInstruction { }
