@@ -138,28 +138,33 @@ public static class MenuScenes
         CarsMenuScript menu = Build.Add<CarsMenuScript>("Event Handler");
         int[] ids = new int[CarPrefabs.Count];
         for (int i = 0; i < ids.Length; i++) ids[i] = i + 1;
-        menu.galleryRTransform = Gallery("Cars Gallery");
-        menu.carButtonGameObjects = CarTiles(menu.galleryRTransform, ids, menu.OnCarButtonClick);
-        menu.blackTRPanel = Black();
-        menu.buyCarPanel = BuyPanel("Car", menu.OnBuyCarYesButttonClick, menu.OnBuyCarNoButttonClick,
-            out menu.buyCarYesBtn, out menu.buyCarPriceText, out menu.buyCarNotEnoughCoinTextGO);
-        menu.arrowToStoreGO = Arrow();
-        menu.coinUIScr = Coins(false);
-        Build.Button("Back", null, menu.OnBackButtonClick);
+        (menu.galleryRTransform, menu.carButtonGameObjects, menu.blackTRPanel, menu.buyCarPanel, menu.buyCarYesBtn,
+            menu.buyCarPriceText, menu.buyCarNotEnoughCoinTextGO, menu.arrowToStoreGO, menu.coinUIScr) =
+            CarsPage(ids, menu.OnCarButtonClick, menu.OnBuyCarYesButttonClick, menu.OnBuyCarNoButttonClick, menu.OnBackButtonClick);
     }
 
     /// <summary>A cup's cars: the first car and two of its own.</summary>
     static void CupCars(int cup)
     {
         CupCarsMenuScript menu = Build.Add<CupCarsMenuScript>("Event Handler");
-        menu.galleryRTransform = Gallery("Cars Gallery");
-        menu.carButtonGameObjects = CarTiles(menu.galleryRTransform, new[] { 1, 4 * cup, 4 * cup + 1 }, menu.OnCarButtonClick);
-        menu.blackTRPanel = Black();
-        menu.buyCarPanel = BuyPanel("Car", menu.OnBuyCarYesButttonClick, menu.OnBuyCarNoButttonClick,
-            out menu.buyCarYesBtn, out menu.buyCarPriceText, out menu.buyCarNotEnoughCoinTextGO);
-        menu.arrowToStoreGO = Arrow();
-        menu.coinUIScr = Coins(false);
-        Build.Button("Back", null, menu.OnBackButtonClick);
+        (menu.galleryRTransform, menu.carButtonGameObjects, menu.blackTRPanel, menu.buyCarPanel, menu.buyCarYesBtn,
+            menu.buyCarPriceText, menu.buyCarNotEnoughCoinTextGO, menu.arrowToStoreGO, menu.coinUIScr) =
+            CarsPage(new[] { 1, 4 * cup, 4 * cup + 1 }, menu.OnCarButtonClick, menu.OnBuyCarYesButttonClick, menu.OnBuyCarNoButttonClick, menu.OnBackButtonClick);
+    }
+
+    /// <summary>A cars page's parts, for CarsMenuScript and CupCarsMenuScript alike: the gallery and
+    /// its tiles, the black panel, the buy panel and its parts, the arrow, the coins and Back.</summary>
+    static (RectTransform, GameObject[], GameObject, GameObject, Button, Text, GameObject, GameObject, CoinUIScript) CarsPage(
+        int[] ids, Action<int> click, UnityAction yes, UnityAction no, UnityAction back)
+    {
+        RectTransform gallery = Gallery("Cars Gallery");
+        GameObject[] tiles = CarTiles(gallery, ids, click);
+        GameObject black = Black();
+        GameObject panel = BuyPanel("Car", yes, no, out Button yesButton, out Text price, out GameObject notEnough);
+        GameObject arrow = Arrow();
+        CoinUIScript coins = Coins(false);
+        Build.Button("Back", null, back);
+        return (gallery, tiles, black, panel, yesButton, price, notEnough, arrow, coins);
     }
 
     static void Customize()
