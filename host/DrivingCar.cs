@@ -38,6 +38,7 @@ public static class DrivingCar
         player.carIdleLoopSFX = Build.Clip(sound + "Idle Loop", 2);
         player.carGasLoopSFX = Build.Clip(sound + "Gas Loop", 2);
         player.carDCrossfadeSFX = Build.Clip(sound + "Crossfade", 0.5f);
+        car.carAudioSources[3].clip = Build.Clip(sound + "Nitro", 2);
 
         GameObject collector = Build.Obj("Collector", body.transform);
         collector.AddComponent<CircleCollider2D>().radius = 1.2f;

@@ -71,9 +71,10 @@ public static class GameHost
                 foreach (string key in words.Skip(1)) StandIn.heldKeys.Add(Enum.Parse<KeyCode>(key, true));
                 return "";
             case "drag":
-                Transform content = GameObject.Find(words[1])?.transform;
-                if (content == null) return "no content " + words[1];
-                content.localPosition = content.localPosition + new Vector3(float.Parse(words[2], CultureInfo.InvariantCulture), 0, 0);
+                string contentName = string.Join(" ", words[1..^1]);
+                Transform content = GameObject.Find(contentName)?.transform;
+                if (content == null) return "no content " + contentName;
+                content.localPosition = content.localPosition + new Vector3(float.Parse(words[^1], CultureInfo.InvariantCulture), 0, 0);
                 Wait(1);
                 return "";
             case "wait":
@@ -119,12 +120,15 @@ public static class GameHost
         if (GeneralScript.resourcesManagementInstance) s.AppendLine("coins: " + GeneralScript.resourcesManagementInstance.GetCoinNumber());
         AudioSource music = MusicPlayerScript.instance ? MusicPlayerScript.instance.GetComponent<AudioSource>() : null;
         if (music) s.AppendLine("music: " + (music.isPlaying && music.clip ? music.clip.name : "none"));
+        var sounds = StandIn.ActiveComponents().OfType<AudioSource>().Where(a => a.isPlaying && a != music).Select(a => a.clip.name).ToList();
+        if (sounds.Count > 0) s.AppendLine("sounds: " + string.Join(", ", sounds));
         if (StandIn.lastOpenedUrl != null) s.AppendLine("link: " + StandIn.lastOpenedUrl);
         foreach (Component c in StandIn.ActiveComponents())
         {
             if (c is Text text) s.AppendLine("text " + c.name + ": " + text.text);
             else if (c is Button button) s.AppendLine("button " + c.name + (button.interactable ? "" : " (cannot be clicked)"));
             else if (c is Slider slider) s.AppendLine("slider " + c.name + ": " + slider.value.ToString("0.00", CultureInfo.InvariantCulture));
+            else if (c is RectTransform gallery && c.name.EndsWith("Gallery")) s.AppendLine("gallery " + c.name + ": " + gallery.localPosition.x);
             else if (c is Image image) s.AppendLine("image " + c.name + ": " + (image.sprite ? image.sprite.name : "none"));
         }
         return s.ToString().TrimEnd();

@@ -66,16 +66,17 @@ public static class StageScenes
     }
 
     /// <summary>A track part, its origin at its left edge on the ground: ground, StartPosition, three
-    /// coins under a parent, a nitro and a fuel pickup.</summary>
+    /// coins each under its own parent, a nitro and a fuel pickup.</summary>
     static GameObject Part(string name)
     {
         GameObject part = Build.Obj(name);
         Box("Ground", part.transform, PartWidth / 2, -2, PartWidth, 4, Layers.Ground);
         Build.Obj("StartPosition", part.transform);
-        Transform coins = Build.Obj("Coins", part.transform, 4, 1).transform;
         for (int i = 0; i < 3; i++)
         {
-            GameObject coin = Trigger("Coin", coins, 0.8f * i, 0, 0.6f, 0.6f, "Coin", Layers.Collectable);
+            // A coin hides its parent after its rise, so each coin has its own.
+            Transform holder = Build.Obj("Coin Holder", part.transform, 4 + 0.8f * i, 1).transform;
+            GameObject coin = Trigger("Coin", holder, 0, 0, 0.6f, 0.6f, "Coin", Layers.Collectable);
             coin.AddComponent<CoinScript>().MoveUpSpeed = new Vector2(0, 0.05f);
             Build.Animator(coin);
         }

@@ -68,7 +68,8 @@ public static class FileManager {
     }
 
     /// <summary>
-    /// A failed read sets isException and is rethrown, so the storage managers show the error.
+    /// A failed read sets isException and is rethrown, so the storage managers show the error; a file
+    /// that cannot be closed sets closingFileException and fails the read the same way.
     /// </summary>
     public static T ReadFromBinaryFile<T>(string path) {
         ClearFlags();
@@ -88,6 +89,9 @@ public static class FileManager {
         finally {
             if (stream != null) {
                 CloseStream(stream, GeneralScript.letToTestThrowCloseRException);
+            }
+            if (closingFileException) {
+                throw new IOException("Could not close " + path);
             }
         }
     }

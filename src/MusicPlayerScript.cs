@@ -43,14 +43,19 @@ public class MusicPlayerScript : MonoBehaviour
         {
             instance.gameplayMusicAudioSource.Play();
         }
+        else
+        {
+            instance.gameplayMusicAudioSource.Stop();
+        }
     }
     /// <summary>
     /// Keeps the menu music going when it already plays, so moving between menus does not restart it.
+    /// The start-up scene starts it before the options are read, so music saved off stops it here.
     /// </summary>
     public static void PlayMainMenuMusic1()
     {
         AudioSource source = instance.gameplayMusicAudioSource;
-        if (source.clip == instance.mainMenuMusic1 && source.isPlaying)
+        if (source.clip == instance.mainMenuMusic1 && source.isPlaying && AudioManager.musicOn)
         {
             return;
         }

@@ -87,6 +87,17 @@ public class DrivingTests
         Assert.Equal(x, Car.position.x);
         Play.Do("release Nitro");
 
+        // Creeping over a row, each coin is taken on its own.
+        Rigidbody2D body = Car.GetComponent<Rigidbody2D>();
+        Play.Do("press Front");
+        Until(() => Car.position.x > 6);
+        Play.Do("release Front");
+        Until(() =>
+        {
+            if (body.velocity.x < 0.8f) { Play.Do("press Front"); Play.Do("release Front"); }
+            else GameHost.Wait(1);
+            return Text("Coin Number Text") == "15";
+        });
         Play.Do("press Front");
         Until(() => Car.position.x > 27);
         Assert.Equal("15", Text("Coin Number Text"));
@@ -178,14 +189,18 @@ public class DrivingTests
         GameHost.Wait(20);
         Assert.Equal(x, Car.position.x);
         Play.Do("click Resume");
+        Play.Do("click Resume");
         GameHost.Wait(Animator.ClipFrames);
         Assert.Equal(1, Time.timeScale);
         Assert.Null(Play.Find<Button>("Resume"));
         GameHost.Wait(10);
         Assert.True(Car.position.x > x);
 
+        // A second Resume leaves nothing behind that would close the next pause.
         Play.Do("keys");
         Play.Do("click Pause");
+        GameHost.Wait(Animator.ClipFrames * 2);
+        Assert.Equal(0, Time.timeScale);
         int score = Score();
         Play.Do("click Restart");
         Assert.Equal(score, Play.ReadSave().stagesList[0].stageBestScore);

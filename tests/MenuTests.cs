@@ -51,17 +51,21 @@ public class MenuTests
     [Fact]
     public void FileErrorsShowTheirPanelsAndTryAgainRunsTheWaitingStep()
     {
-        // A read that fails at start keeps the loading page; Try again reads again and opens the menu.
+        // A read that fails, or whose file cannot be closed, at start shows the loading error; Try
+        // again reads again and opens the menu.
         string folder = Play.StartToMenu();
-        GameHost.Start(folder);
-        Play.Do("click Test Read Error");
-        GameHost.Wait(15);
-        Assert.Equal(StringsSource.sceneNameStartUp, StandIn.ActiveSceneName);
-        Play.Do("click Test Read Error");
-        Play.Do("click Try Again Loading");
-        GameHost.Wait(10);
-        Assert.Equal(StringsSource.sceneNameMainMenu, StandIn.ActiveSceneName);
-        Assert.False(GeneralScript.instance.errorPage.activeSelf || GeneralScript.instance.loadingPage.activeSelf);
+        foreach (string toggle in new[] { "click Test Read Error", "click Test Close Read Error" })
+        {
+            GameHost.Start(folder);
+            Play.Do(toggle);
+            GameHost.Wait(15);
+            Assert.Equal(StringsSource.sceneNameStartUp, StandIn.ActiveSceneName);
+            Play.Do(toggle);
+            Play.Do("click Try Again Loading");
+            GameHost.Wait(10);
+            Assert.Equal(StringsSource.sceneNameMainMenu, StandIn.ActiveSceneName);
+            Assert.False(GeneralScript.instance.errorPage.activeSelf || GeneralScript.instance.loadingPage.activeSelf);
+        }
 
         // A failed write on Start shows the saving panel; Try again writes and opens the stage.
         ToCustomize();
@@ -120,7 +124,7 @@ public class MenuTests
     [Fact]
     public void SoundButtonsSwitchEffectsAndMusicAndWriteTheOptions()
     {
-        Play.StartToMenu();
+        string folder = Play.StartToMenu();
         Play.Do("click Sound Button");
         Play.Do("click Music Button");
         OptionsSave options = OptionsStorageManager.ReadOptionsData();
@@ -131,6 +135,16 @@ public class MenuTests
         Play.Do("click Music Button");
         Assert.True(OptionsStorageManager.ReadOptionsData().musicOn);
         Assert.True(music.isPlaying);
+
+        // Music saved off stays off after a new start, on the menu and in a stage.
+        Play.Do("click Music Button");
+        Play.StartToMenu(folder);
+        music = MusicPlayerScript.instance.GetComponent<AudioSource>();
+        Assert.False(music.isPlaying);
+        ToCustomize();
+        Play.Do("click Start");
+        StageOpened(1);
+        Assert.False(music.isPlaying);
     }
 
     [Fact]
@@ -180,6 +194,7 @@ public class MenuTests
         Play.StartToMenu();
         Go("click Play");
         Go("click Stage 1");
+        Play.Do("drag Cars Gallery -1088");
         Play.Do("click Car 2");
         Assert.Equal("300", Play.Find<Text>("Buy Car Price").text);
         Play.Do("click Buy Car Yes");
@@ -192,6 +207,10 @@ public class MenuTests
         Assert.Equal(2, GeneralScript.gameManagementInstance.selectedCarID);
         Assert.Same(CarPrefabs.Car(2), GeneralScript.gameManagementInstance.selectedCarPrefab);
         Assert.Equal("Car 2 Body 1", Play.Find<Image>("Car Body").sprite.name);
+
+        // The row opens again at the page the car was chosen on.
+        Go("click Back");
+        Assert.Equal(-1088, Play.Find<RectTransform>("Cars Gallery").localPosition.x);
         Assert.Empty(StandIn.exceptions);
     }
 

@@ -107,7 +107,7 @@ public class StorageTests
             }
 
             Play.Do("click Test Close Read Error");
-            Assert.Equal(700, Play.ReadSave().resourcesSave.coinNumber);
+            Assert.Null(Play.ReadSave());
             Assert.True(FileManager.closingFileException);
             Play.Do("click Test Close Read Error");
 

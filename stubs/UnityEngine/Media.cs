@@ -19,7 +19,9 @@ namespace UnityEngine
 
     public class AudioSource : Behaviour
     {
-        public AudioClip clip;
+        AudioClip clipValue;
+        /// <summary>A new clip stops the source, as in Unity.</summary>
+        public AudioClip clip { get { return clipValue; } set { if (value != clipValue) isPlaying = false; clipValue = value; } }
         public bool loop;
         public float pitch = 1;
         public float volume = 1;
@@ -79,8 +81,10 @@ namespace UnityEngine
         public bool applyRootMotion;
         public string state { get; private set; }
 
+        /// <summary>A value the parameter already has starts nothing.</summary>
         public void SetInteger(string name, int value)
         {
+            if (GetInteger(name) == value) return;
             integers[name] = value;
             Begin(name + "=" + value);
         }
@@ -93,8 +97,10 @@ namespace UnityEngine
                 if (e.key == key) pending.Add((e.method, ClipFrames));
         }
 
+        /// <summary>An animator whose object is inactive drops its clips and parameters, as in Unity.</summary>
         internal void Tick()
         {
+            if (!isActiveAndEnabled) { pending.Clear(); integers.Clear(); return; }
             var due = new List<string>();
             for (int i = pending.Count - 1; i >= 0; i--)
             {
