@@ -50,21 +50,26 @@ public class GameStorageManager
 
 		try 
 		{
-			// Reads backup, then main, then temporary. If no file exists, fresh default data is
-			// returned.
+			// Reads backup, then main, then temporary; a copy that cannot be read gives way to the
+			// next one that exists. If no file exists, fresh default data is returned.
+			Exception readError = null;
 			if (File.Exists (pathBack))
 			{
-				tempGameSave = forReadingAFile(pathBack);
+				try { tempGameSave = forReadingAFile(pathBack); } catch (Exception ex) { readError = ex; }
 			} 
-			else if (File.Exists (path)) 
+			if (tempGameSave == null && File.Exists (path)) 
 			{
-				tempGameSave = forReadingAFile(path);
+				try { tempGameSave = forReadingAFile(path); readError = null; } catch (Exception ex) { readError = ex; }
 			} 
-			else if (File.Exists (pathTemp)) 
+			if (tempGameSave == null && File.Exists (pathTemp)) 
 			{
 				tempGameSave = forReadingAFile(pathTemp);
 			} 
-			else
+			else if (readError != null)
+			{
+				throw readError;
+			}
+			else if (tempGameSave == null)
 			{
 				tempGameSave = new GameSave ();
 				tempGameSave = GetDefaultGameData ();

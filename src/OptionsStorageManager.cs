@@ -40,21 +40,26 @@ public class OptionsStorageManager
 
 		try 
 		{
-			// The lookup order is backup, then main, then temporary. Only the first file that
-			// exists is read, and an error while reading it does not fall through to the next one.
+			// The lookup order is backup, then main, then temporary. A copy that cannot be read
+			// gives way to the next one that exists; the error shows when none of them can be read.
+			Exception readError = null;
 			if (File.Exists (pathBack))
 			{
-				tempOptionsSave = forReadingAFile(pathBack);
+				try { tempOptionsSave = forReadingAFile(pathBack); } catch (Exception ex) { readError = ex; }
 			} 
-			else if (File.Exists (path)) 
+			if (tempOptionsSave == null && File.Exists (path)) 
 			{
-				tempOptionsSave = forReadingAFile(path);
+				try { tempOptionsSave = forReadingAFile(path); readError = null; } catch (Exception ex) { readError = ex; }
 			} 
-			else if (File.Exists (pathTemp)) 
+			if (tempOptionsSave == null && File.Exists (pathTemp)) 
 			{
 				tempOptionsSave = forReadingAFile(pathTemp);
 			} 
-			else
+			else if (readError != null)
+			{
+				throw readError;
+			}
+			else if (tempOptionsSave == null)
 			{
 				tempOptionsSave = new OptionsSave ();
 				tempOptionsSave = GetDefaultOptionsData ();

@@ -428,6 +428,7 @@ public class PlayerScript : MonoBehaviour {
 			carAudioSource[1].loop = true;
 			carAudioSource[0].clip = carAccelerateSFX;
 			carAudioSource[1].Stop ();
+			carAudioSource[2].Stop ();
 			carAudioSource[1].clip = carGasLoopSFX;
 			double dspTime = AudioSettings.dspTime;
 			carAudioSource[0].PlayScheduled (dspTime);

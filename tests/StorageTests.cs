@@ -57,6 +57,12 @@ public class StorageTests
         GameStorageManager.WriteGameData(save);
         Assert.False(File.Exists(Backup));
         Assert.Equal(1, Play.ReadSave().resourcesSave.coinNumber);
+
+        // A backup copy stopped midway cannot be read; the intact main file is read instead.
+        File.WriteAllBytes(Backup, new byte[] { 0, 1, 0 });
+        Assert.Equal(1, Play.ReadSave().resourcesSave.coinNumber);
+        File.WriteAllBytes(FileManager.getPlatformPath() + ".CHRPB.bin", new byte[] { 0, 1, 0 });
+        Assert.False(OptionsStorageManager.ReadOptionsData().musicOn);
     }
 
     [Fact]
