@@ -51,8 +51,8 @@ public static class StartupScene
         MusicPlayerScript music = musicObject.AddComponent<MusicPlayerScript>();
         music.mainMenuMusic1 = Build.Clip("Main Menu Music", 60);
         musicSource.clip = music.mainMenuMusic1;
-        music.winuMusic = Build.Clip("Win Music", 5);
-        music.volumeOfwinuMusic = 0.8f;
+        music.winMusic = Build.Clip("Win Music", 5);
+        music.volumeOfWinMusic = 0.8f;
         music.GameMusics = new AudioClip[15];
         music.musicClipVolumes = new float[15];
         for (int i = 0; i < 15; i++)

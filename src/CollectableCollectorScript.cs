@@ -19,9 +19,9 @@ public class CollectableCollectorScript : MonoBehaviour {
 		if (otherCollider.tag == "Coin") 
 		{
 			SFX.PlayThisSFXClipSound(SFX.instance.coinCollectSFX);
-			CoinScript tempC = otherCollider.GetComponent < CoinScript  >( );
-			triggeredCoinValue = tempC.getCoinValue();
-			tempC.StartMoveUp();
+			CoinScript coinScript = otherCollider.GetComponent < CoinScript  >( );
+			triggeredCoinValue = coinScript.getCoinValue();
+			coinScript.StartMoveUp();
 			onGameResourcesM.AddCoinNumber( triggeredCoinValue );
 			onGameResourcesM.LogOnGameResourcesNumberOnUnityConsole();
 

@@ -162,13 +162,13 @@ public class GameMenuScript : MonoBehaviour
             GameManagement.gameCurrentStatus = GameManagement.GameStatus.GAMEOVER;
             // Status is switched before the coroutine starts, so a second call, or a later win
             // call, cannot start another slow-motion run.
-            StartCoroutine(SlowMotionFortGameOver(1f));
+            StartCoroutine(SlowMotionForGameOver(1f));
         }
         
     }
 
     //Slow motion coroutine
-    IEnumerator SlowMotionFortGameOver(float s)
+    IEnumerator SlowMotionForGameOver(float s)
     {
 
         float t = 5f;
@@ -221,7 +221,7 @@ public class GameMenuScript : MonoBehaviour
         {
             // Go SlowMotion and then win panel
             GameManagement.gameCurrentStatus = GameManagement.GameStatus.WON;
-            StartCoroutine(SlowMotionFortWin(1f));
+            StartCoroutine(SlowMotionForWin(1f));
         }
         else
         {
@@ -233,7 +233,7 @@ public class GameMenuScript : MonoBehaviour
     }
 
     //Slow motion coroutine
-    IEnumerator SlowMotionFortWin(float s)
+    IEnumerator SlowMotionForWin(float s)
     {
 
         float t = 5f;

@@ -35,7 +35,7 @@ public class LevelCreator : MonoBehaviour
     private FriendPartsScript randomFriendPartsScript;
 
     //first time
-    int temp1;
+    int notFirstPart;
 
     void Start()
     {
@@ -99,12 +99,12 @@ public class LevelCreator : MonoBehaviour
     private void GenerateNewPart()
     {
         //destroy old part
-        if (temp1 != 0)
+        if (notFirstPart != 0)
         {
             Destroy(lastPart);
             lastPart = currentPart;
         }
-        temp1 = 1;
+        notFirstPart = 1;
 
         //make ready
         currentPart = newPart;

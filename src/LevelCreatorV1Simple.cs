@@ -21,7 +21,7 @@ public class LevelCreatorV1Simple : MonoBehaviour
     private PartScriptV1Simple currentPPartScript;
 
     //first time
-    int temp1;
+    int notFirstPart;
 
     //new part container Vars
     private int randomNewPartNumber;
@@ -57,14 +57,14 @@ public class LevelCreatorV1Simple : MonoBehaviour
     private void GenerateNewPart()
     {
         //destroy old part
-        if (temp1 != 0)
+        if (notFirstPart != 0)
         {
             // On calls after the first, the oldest part is destroyed and current moves to
             // lastPart. The first call keeps the scene's lastPart.
             Destroy(lastPart);
             lastPart = currentPart;
         }
-        temp1 = 1;
+        notFirstPart = 1;
 
         //make ready
         currentPart = newPart;

@@ -8,8 +8,8 @@ public class MusicPlayerScript : MonoBehaviour
     public float[] musicClipVolumes;
 
     public AudioClip mainMenuMusic1;
-    public AudioClip winuMusic;
-    public float volumeOfwinuMusic = 1f;
+    public AudioClip winMusic;
+    public float volumeOfWinMusic = 1f;
 
     [HideInInspector]
     public static MusicPlayerScript instance = null;

@@ -485,8 +485,8 @@ public class PlayerScript : MonoBehaviour {
 		MusicPlayerScript.StopMusic ();
 		MusicPlayerScript.SetLoopState (false);
 		MusicPlayerScript.ChangePitch (1f);
-		MusicPlayerScript.SetMusicVolume (MusicPlayerScript.instance.volumeOfwinuMusic);
-		MusicPlayerScript.PlayThisMusicClipSound(MusicPlayerScript.instance.winuMusic);
+		MusicPlayerScript.SetMusicVolume (MusicPlayerScript.instance.volumeOfWinMusic);
+		MusicPlayerScript.PlayThisMusicClipSound(MusicPlayerScript.instance.winMusic);
 		eventHandlerGameObject.GetComponent<GameMenuScript> ().StartWinPanel ();
 	}
 

@@ -79,8 +79,8 @@ public class SeasonsMenuScript : MonoBehaviour {
 			moveRight = false;
 			// Snaps to exactly one spacing from the start, because a step can overshoot, for
 			// example an 880 gap with speed 6 stops at 882.
-			Vector3 vVew = new Vector3 (firstXPosition + differenceBetweenStages,stagesCollectionRTransform.position.y,stagesCollectionRTransform.position.z);
-			stagesCollectionRTransform.position = vVew;
+			Vector3 newPosition = new Vector3 (firstXPosition + differenceBetweenStages,stagesCollectionRTransform.position.y,stagesCollectionRTransform.position.z);
+			stagesCollectionRTransform.position = newPosition;
 			rightArrowButton.interactable = true;
 			if (currentStageIndex == 0) {
 				leftArrowButton.interactable = false;
@@ -95,8 +95,8 @@ public class SeasonsMenuScript : MonoBehaviour {
 		newXPosition = stagesCollectionRTransform.position.x;
 		if (firstXPosition - newXPosition >= differenceBetweenStages) {
 			moveLeft = false;
-			Vector3 vVew = new Vector3 (firstXPosition - differenceBetweenStages,stagesCollectionRTransform.position.y,stagesCollectionRTransform.position.z);
-			stagesCollectionRTransform.position = vVew;
+			Vector3 newPosition = new Vector3 (firstXPosition - differenceBetweenStages,stagesCollectionRTransform.position.y,stagesCollectionRTransform.position.z);
+			stagesCollectionRTransform.position = newPosition;
 			leftArrowButton.interactable = true;
 			if (currentStageIndex == GameStorageManager.stagesNumber - 1) {
 				rightArrowButton.interactable = false;

@@ -72,14 +72,14 @@ public class StageButtonScript : MonoBehaviour
             {
                 scorePText.gameObject.SetActive(true);
 
-                float myscaler = ((levelBestScore) / levelMaxScore) * 100f;
+                float progressPercent = ((levelBestScore) / levelMaxScore) * 100f;
                 // Without this, Ceil would show anything from 99 up to just under 100 as 100%.
                 // Example: 4990 / 5000 gives 99.8, which becomes 99 and shows "99 %".
-                if (Mathf.Floor(myscaler) == 99f) myscaler = 99f;
+                if (Mathf.Floor(progressPercent) == 99f) progressPercent = 99f;
 
-                scorePText.text = string.Empty + (int)(Mathf.Ceil(myscaler)) + " %";
+                scorePText.text = string.Empty + (int)(Mathf.Ceil(progressPercent)) + " %";
                 myProgressSlider.gameObject.SetActive(true);
-                myProgressSlider.value = myscaler / 100f;
+                myProgressSlider.value = progressPercent / 100f;
                 maxDistanceGO.SetActive(true);
             }
             
