@@ -22,10 +22,10 @@ public class DeathZoneScript : MonoBehaviour
 	{
 		// A box overlap under the car body, rotated with the parent's z angle. The gizmo draws it
 		// unrotated.
-		hitFromDown = (Physics2D.OverlapBox( (Vector2)( gameObject.transform.parent.transform.position + downBoxOffsetOfCarBody), 
-		                                    (Vector2)(downBoxSize), 
+		hitFromDown = (Physics2D.OverlapBox( gameObject.transform.parent.transform.position + downBoxOffsetOfCarBody, 
+		                                    downBoxSize, 
 		                                    gameObject.transform.parent.transform.eulerAngles.z, 
-		                                    (int)hitFromDownLayer ) );
+		                                    hitFromDownLayer ) );
 	}
 
 	void OnTriggerEnter2D(Collider2D otherCollider)

@@ -21,7 +21,7 @@ public class GameSceneManagement : MonoBehaviour {
 
         // Requires an object named "Game Layer" in the scene; the car becomes its child.
         Transform gameLayer_transform = GameObject.Find("Game Layer").transform;
-        GameObject carGameObject = (GameObject)Instantiate(GeneralScript.gameManagementInstance.selectedCarPrefab, carInitialPosition,
+        GameObject carGameObject = Instantiate(GeneralScript.gameManagementInstance.selectedCarPrefab, carInitialPosition,
             new Quaternion(), gameLayer_transform);
         GeneralScript.gameManagementInstance.selectedCarGameObject = carGameObject;
 

@@ -115,7 +115,7 @@ public class LevelCreator : MonoBehaviour
         //generate new part
         GameObject randomNewPart = SelectRandomPart();
         // The parent is looked up by name each time, so that layer object must exist in the scene.
-        newPart = (GameObject)Instantiate(randomNewPart, GameObject.Find(currentPPartScript.parentLayerName).transform);
+        newPart = Instantiate(randomNewPart, GameObject.Find(currentPPartScript.parentLayerName).transform);
 
         // The new part's x is the current part's x plus the chosen part's DX, and its y is the
         // current part's y. Example: current at x 40 with DX 25 gives x 65.

@@ -74,7 +74,7 @@ public class LevelCreatorV1Simple : MonoBehaviour
         randomNewPartNumber = SelectRandomPart();
 
         //generate new part
-        newPart = (GameObject)Instantiate(currentPPartScript.friendParts[randomNewPartNumber], GameObject.Find(currentPPartScript.parentLayerName).transform);
+        newPart = Instantiate(currentPPartScript.friendParts[randomNewPartNumber], GameObject.Find(currentPPartScript.parentLayerName).transform);
 
         // DX and DY use the same index as friendParts. Example: current at (10, 2) with DX 20 and
         // DY -1 gives (30, 1).
