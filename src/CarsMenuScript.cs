@@ -146,8 +146,7 @@ public class CarsMenuScript : MonoBehaviour {
 		buttonPricePanel.SetActive (false);
 		offBannerGO.SetActive (false);
 
-		GameSave tmpGameSave = new GameSave ();
-		tmpGameSave = GameStorageManager.gameSave;
+		GameSave tmpGameSave = GameStorageManager.gameSave;
 		// This is built after SetCoinNumber, so the written save already holds the spent coins.
 		tmpGameSave.resourcesSave = new ResourcesSave (GeneralScript.resourcesManagementInstance.GetCoinNumber (),GeneralScript.resourcesManagementInstance.GetNitroNumber());
 		tmpGameSave.carsList [carButtonID-1].isLock = false;

@@ -34,7 +34,6 @@ public class CoinScript : MonoBehaviour {
 		// About 25 steps of 0.02 s in real time, so the rise ignores Time.timeScale. After that
 		// the parent object is hidden.
 		float t = 0.5f;
-		t=0.5f;
 		while( t>0 )
 		{
 			transform.Translate(MoveUpSpeed.x,MoveUpSpeed.y,0);

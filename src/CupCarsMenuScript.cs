@@ -31,10 +31,9 @@ public class CupCarsMenuScript : MonoBehaviour {
 	public void OnCarButtonClick (int BtnId)
 	{
 		SFX.PlayClickSound ();
-		int buttonIndex = BtnId;
 
 		// BtnId is 1-based, so button 1 maps to element 0 of carButtonGameObjects.
-		CarButtonScr = carButtonGameObjects[buttonIndex - 1].GetComponent<CarButtonScript>();
+		CarButtonScr = carButtonGameObjects[BtnId - 1].GetComponent<CarButtonScript>();
 		carButtonID = CarButtonScr.carButtonID;
 		// Lock state comes from the save, also indexed 1-based by the button's own carButtonID.
 		isLock = GameStorageManager.gameSave.carsList [carButtonID - 1].isLock;
@@ -94,8 +93,7 @@ public class CupCarsMenuScript : MonoBehaviour {
 		buttonPricePanel.SetActive(false);
 		offBannerGO.SetActive (false);
 
-		GameSave _gameSave = new GameSave ();
-		_gameSave = GameStorageManager.gameSave;
+		GameSave _gameSave = GameStorageManager.gameSave;
 		// Coins are read back after SetCoinNumber, so the saved count is the new balance.
 		_gameSave.resourcesSave = new ResourcesSave 
 			(GeneralScript.resourcesManagementInstance.GetCoinNumber (), 

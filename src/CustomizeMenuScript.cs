@@ -97,8 +97,7 @@ public class CustomizeMenuScript : MonoBehaviour {
         SFX.PlayStartButtonSound();
 
         ChangeCarPrefab();
-        GameSave tempObject = new GameSave();
-        tempObject = GameStorageManager.gameSave;
+        GameSave tempObject = GameStorageManager.gameSave;
         tempObject.carsList[GeneralScript.gameManagementInstance.selectedCarID - 1].bodyColorCustomizeNumber = selectedColorIndex;
         tempObject.carsList[GeneralScript.gameManagementInstance.selectedCarID - 1].wheelCustomizeNumber = selectedWheelIndex;
         tempObject.carsList[GeneralScript.gameManagementInstance.selectedCarID - 1].speedUpgradeLevel = selectedSpeedUpgradeLevel;
@@ -108,8 +107,7 @@ public class CustomizeMenuScript : MonoBehaviour {
         tempObject.carsList[GeneralScript.gameManagementInstance.selectedCarID - 1].fuelUpgradeLevel = selectedFuelUpgradeLevel;
         GameStorageManager.gameSave = tempObject;
 
-        OptionsSave tempOptionsObject = new OptionsSave();
-        tempOptionsObject = OptionsStorageManager.optionsSave;
+        OptionsSave tempOptionsObject = OptionsStorageManager.optionsSave;
         // The play count goes up on every Start click and is written before the game data.
         tempOptionsObject.numberOfPlay++;
         OptionsStorageManager.optionsSave = tempOptionsObject;
@@ -430,8 +428,7 @@ public class CustomizeMenuScript : MonoBehaviour {
             selectedFuelUpgradeLevel = selectedUpgradeLevel;
         }
 
-        GameSave tempObject = new GameSave();
-        tempObject = GameStorageManager.gameSave;
+        GameSave tempObject = GameStorageManager.gameSave;
         tempObject.resourcesSave = new ResourcesSave(GeneralScript.resourcesManagementInstance.GetCoinNumber(), GeneralScript.resourcesManagementInstance.GetNitroNumber());
         // Only the unlocked level of the upgrade just bought is written. The other upgrades keep
         // their saved values.
@@ -575,8 +572,7 @@ public class CustomizeMenuScript : MonoBehaviour {
 
         ChangeUICarColor();
 
-        GameSave tempObject = new GameSave();
-        tempObject = GameStorageManager.gameSave;
+        GameSave tempObject = GameStorageManager.gameSave;
         // Coins and the unlocked flag are saved together in one write. The chosen colour index
         // itself is saved only on exit.
         tempObject.resourcesSave = new ResourcesSave(GeneralScript.resourcesManagementInstance.GetCoinNumber(), GeneralScript.resourcesManagementInstance.GetNitroNumber());
@@ -646,8 +642,7 @@ public class CustomizeMenuScript : MonoBehaviour {
 
         ChangeUICarWheel();
 
-        GameSave tempObject = new GameSave();
-        tempObject = GameStorageManager.gameSave;
+        GameSave tempObject = GameStorageManager.gameSave;
         tempObject.resourcesSave = new ResourcesSave(GeneralScript.resourcesManagementInstance.GetCoinNumber(), GeneralScript.resourcesManagementInstance.GetNitroNumber());
         // The wheel lock flag is indexed by the 0-based button id stored when the popup opened.
         tempObject.carsList[GeneralScript.gameManagementInstance.selectedCarID - 1].wheelsLocks[selectedBtnID] = false;

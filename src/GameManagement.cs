@@ -88,10 +88,9 @@ public class GameManagement : MonoBehaviour {
         int selectedNitroUpgradeLevel,int selectedFuelUpgradeLevel)
     {
         //read current game saving file data
-        GameSave newGameSave = new GameSave();
-        // This reassignment aliases the shared save, so the edits below change
+        // This aliases the shared save, so the edits below change
         // GameStorageManager.gameSave directly, even before it is assigned.
-        newGameSave = GameStorageManager.gameSave;
+        GameSave newGameSave = GameStorageManager.gameSave;
 
         //Customize with new values
         newGameSave.carsList[GeneralScript.gameManagementInstance.selectedCarID - 1].bodyColorCustomizeNumber = selectedColorIndex;

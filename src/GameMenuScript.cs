@@ -171,11 +171,9 @@ public class GameMenuScript : MonoBehaviour
     IEnumerator SlowMotionForGameOver(float s)
     {
 
-        float t = 5f;
-
         // The loop runs about 50 steps of 0.1 real seconds, so the slowdown lasts about five real
         // seconds whatever the time scale.
-        t = slowMotionTime;
+        float t = slowMotionTime;
 
         while (t > 0)
         {
@@ -236,9 +234,7 @@ public class GameMenuScript : MonoBehaviour
     IEnumerator SlowMotionForWin(float s)
     {
 
-        float t = 5f;
-
-        t = slowMotionTime;
+        float t = slowMotionTime;
 
         while (t > 0)
         {
@@ -305,10 +301,9 @@ public class GameMenuScript : MonoBehaviour
             pauseButtonGameObject.SetActive(true);
             AudioManager.ResumeAudioSystem();
 
-            GameSave gameSaveTemp = new GameSave();
             // This assigns the same object, so the flag change also affects the shared save before
             // it is written.
-            gameSaveTemp = GameStorageManager.gameSave;
+            GameSave gameSaveTemp = GameStorageManager.gameSave;
             gameSaveTemp.isFirstPlay = false;
             GeneralScript.gameManagementInstance.SaveOnFirstHelp(gameSaveTemp);
         }

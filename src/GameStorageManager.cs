@@ -71,7 +71,6 @@ public class GameStorageManager
 			}
 			else if (tempGameSave == null)
 			{
-				tempGameSave = new GameSave ();
 				tempGameSave = GetDefaultGameData ();
 			}
 		}
@@ -140,9 +139,7 @@ public class GameStorageManager
 	
 	private static GameSave forReadingAFile( string currentPath )
 	{
-		GameSave tempGameSave = null;
-		
-		tempGameSave = FileManager.ReadFromBinaryFile<GameSave>( currentPath );
+		GameSave tempGameSave = FileManager.ReadFromBinaryFile<GameSave>( currentPath );
 
 		// The upgrade runs only when the stored version is older. Saves with an equal or newer
 		// version are returned unchanged.
@@ -155,8 +152,7 @@ public class GameStorageManager
 			{
 				for (int i =  tempGameSave.carsNumbers; i < GameStorageManager.carsNumbers ; i++) 
 				{
-					CarSave tempCar;
-					tempCar = new CarSave ();
+					CarSave tempCar = new CarSave ();
 					tempGameSave.carsList.Add (tempCar);
 				}
 
@@ -171,8 +167,7 @@ public class GameStorageManager
 			{
 				for (int i = tempGameSave.stagesNumber; i < GameStorageManager.stagesNumber; i++) 
 				{
-					StageSave tempStage;
-					tempStage = new StageSave ();
+					StageSave tempStage = new StageSave ();
 					tempGameSave.stagesList.Add (tempStage);
 				}
 

@@ -30,9 +30,8 @@ public class MainMenuScript : MonoBehaviour
         if (OptionsStorageManager.optionsSave.numberOfPlay == 5 && OptionsStorageManager.optionsSave.numberOfRecStarShown < 2)
         {
             ShowRecommendStar();
-            OptionsSave optionsSaveTemp = new OptionsSave();
             // Same object as the stored options, so the count changes in place before writing.
-            optionsSaveTemp = OptionsStorageManager.optionsSave;
+            OptionsSave optionsSaveTemp = OptionsStorageManager.optionsSave;
             optionsSaveTemp.numberOfRecStarShown = optionsSaveTemp.numberOfRecStarShown + 1;
             OptionsStorageManager.optionsSave = optionsSaveTemp;
             OptionsStorageManager.ApplyDataToOptionsElements(optionsSaveTemp);
@@ -48,8 +47,7 @@ public class MainMenuScript : MonoBehaviour
         else
         {
             // The options are written back unchanged on every menu start.
-            OptionsSave optionsSaveTemp = new OptionsSave();
-            optionsSaveTemp = OptionsStorageManager.optionsSave;
+            OptionsSave optionsSaveTemp = OptionsStorageManager.optionsSave;
             OptionsStorageManager.optionsSave = optionsSaveTemp;
             OptionsStorageManager.ApplyDataToOptionsElements(optionsSaveTemp);
             OptionsStorageManager.WriteOptionsData(optionsSaveTemp);
@@ -234,8 +232,7 @@ public class MainMenuScript : MonoBehaviour
         }
 
         SFX.PlayClickSound();
-        OptionsSave optionsSaveTemp = new OptionsSave();
-        optionsSaveTemp = OptionsStorageManager.optionsSave;
+        OptionsSave optionsSaveTemp = OptionsStorageManager.optionsSave;
         // Moving past 5 stops the prompt from showing again on later starts.
         optionsSaveTemp.numberOfPlay = optionsSaveTemp.numberOfPlay + 1;
         OptionsStorageManager.optionsSave = optionsSaveTemp;
@@ -253,8 +250,7 @@ public class MainMenuScript : MonoBehaviour
     public void OnNoRecommendStarBtn()
     {
         SFX.PlayClickSound();
-        OptionsSave optionsSaveTemp = new OptionsSave();
-        optionsSaveTemp = OptionsStorageManager.optionsSave;
+        OptionsSave optionsSaveTemp = OptionsStorageManager.optionsSave;
         // Declining lowers the count by 4 so it can reach 5 again later, within the limit of two
         // showings.
         optionsSaveTemp.numberOfPlay = optionsSaveTemp.numberOfPlay - 4;

@@ -61,7 +61,6 @@ public class OptionsStorageManager
 			}
 			else if (tempOptionsSave == null)
 			{
-				tempOptionsSave = new OptionsSave ();
 				tempOptionsSave = GetDefaultOptionsData ();
 			}
 		}
@@ -107,9 +106,7 @@ public class OptionsStorageManager
 	/// </summary>
 	private static OptionsSave forReadingAFile( string currentPath )
 	{
-		OptionsSave readSave = null;
-
-		readSave = FileManager.ReadFromBinaryFile<OptionsSave>( currentPath );
+		OptionsSave readSave = FileManager.ReadFromBinaryFile<OptionsSave>( currentPath );
 
 		OptionsSave tempSave = new OptionsSave();
 		tempSave.sfxOn = readSave.sfxOn;

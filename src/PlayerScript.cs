@@ -434,7 +434,6 @@ public class PlayerScript : MonoBehaviour {
 			carAudioSource[0].PlayScheduled (dspTime);
 			carCurrentStatus = CarStatus.Accelerate;
 			carAudioSource[1].PlayScheduled (dspTime + carAccelerateSFXLenght);
-			carCurrentStatus = CarStatus.Accelerate;
 
 		}
 	}
@@ -539,8 +538,7 @@ public class PlayerScript : MonoBehaviour {
 	/// </summary>
 	IEnumerator FallForceBounce(float waitTime){
 		yield return new WaitForSecondsRealtime (waitTime);
-		float fallForce = 0;
-		fallForce = (fallH / maxFallH) * maxFallForce;
+		float fallForce = (fallH / maxFallH) * maxFallForce;
 		if (fallForce > maxFallForce) {
 			fallForce = maxFallForce;
 		}

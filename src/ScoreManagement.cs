@@ -61,20 +61,17 @@ public class ScoreManagement : MonoBehaviour {
 
     //for save score on end of each round
     public GameSave GetGameSaveWithNewScores() {
-        // Both start from the best score, but the last score is then always overwritten with this
-        // round's score.
+        // The best score only rises; the last score is always this round's score.
         int tempBestScore = GameStorageManager.gameSave.stagesList[selectedStageIndex].stageBestScore;
-        int tempLastScore = GameStorageManager.gameSave.stagesList[selectedStageIndex].stageBestScore;
 
         if (score > tempBestScore)
             tempBestScore = (int)score;
 
-        tempLastScore = (int)score;
+        int tempLastScore = (int)score;
 
         //bedast avordan score haye jadid dar yek new_GameSave
-        GameSave new_GameSave = new GameSave();
         // Aliases the shared save, so the stored scores change in memory before any write.
-        new_GameSave = GameStorageManager.gameSave;
+        GameSave new_GameSave = GameStorageManager.gameSave;
         new_GameSave.stagesList[selectedStageIndex].stageBestScore = tempBestScore;
         new_GameSave.stagesList[selectedStageIndex].stageLastScore = tempLastScore;
 

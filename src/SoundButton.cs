@@ -46,9 +46,8 @@ public class SoundButton : MonoBehaviour {
 
 
 	public void WriteOptionSaveForAudio(){
-		OptionsSave optionsSaveLocal= new OptionsSave();
 		// Changes the shared options object in place before writing it.
-		optionsSaveLocal = OptionsStorageManager.optionsSave;
+		OptionsSave optionsSaveLocal = OptionsStorageManager.optionsSave;
 		optionsSaveLocal.musicOn = AudioManager.musicOn;
 		optionsSaveLocal.sfxOn = AudioManager.sfxOn;
 		OptionsStorageManager.WriteOptionsData (optionsSaveLocal);

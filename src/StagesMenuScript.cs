@@ -125,7 +125,6 @@ public class StagesMenuScript : MonoBehaviour
 		offBannerGO.SetActive(false);
 
 		//save unlocked; stage items/properties
-		GameSave gameSave = new GameSave();
 
         //this assures no loss of  (e.g. new cars pushed in)
 		//object data that will be save on every buy operation
@@ -133,7 +132,7 @@ public class StagesMenuScript : MonoBehaviour
 		//(its stored in GameStorageManager.gameSave) to have latest save load
 		//and then update to it our modified data/save
 		//we do this because gameSave saving/updatation is critical since its used as data agent
-		gameSave = GameStorageManager.gameSave;
+		GameSave gameSave = GameStorageManager.gameSave;
 
 		//resources save
 		gameSave.resourcesSave = new ResourcesSave(GeneralScript.resourcesManagementInstance.GetCoinNumber(),
