@@ -9,14 +9,13 @@ public class GameSave
 	public List<CarSave> carsList;
 	public ResourcesSave resourcesSave;
 	public bool isFirstPlay = true;
-	public int gameSaveVersion = 7;
-	public int stagesNumber = 14;
-	public int carsNumbers = 16;
+	public int gameSaveVersion = GameStorageManager.gameSaveVersion;
+	public int stagesNumber = GameStorageManager.stagesNumber;
+	public int carsNumbers = GameStorageManager.carsNumbers;
 
 
 	/// <summary>
-	/// Field initializers are replaced here by the current GameStorageManager values, so a new save
-	/// always carries the current version and counts.
+	/// A new save always carries the current GameStorageManager version and counts.
 	/// </summary>
 	public GameSave()
 	{
