@@ -9,7 +9,7 @@ using System.Collections.Generic;
 public class PlayerScript : MonoBehaviour {
 
 	/// <summary>
-	/// Values are compared only for equality; the numbers carry no meaning in the shown code.
+	/// Values are compared only for equality; the numbers carry no other meaning.
 	/// </summary>
 	public enum CarStatus
 	{
